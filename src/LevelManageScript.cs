@@ -36,6 +36,8 @@ public class LevelManageScript : MonoBehaviour
 			// Init world icon
 			GameObject newGridItem = Instantiate(itemWorldPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 			newGridItem.SendMessage("OnInitBackground", worldsName[i], SendMessageOptions.DontRequireReceiver);
+			int page = i;
+			EventDelegate.Add(newGridItem.GetComponent<UIButton>().onClick, delegate { OnChangePage(page); });
 			
 			newGridItem.transform.parent = gridWorldHolder.transform;
 			newGridItem.transform.localScale = new Vector3(1f, 1f, 1f);

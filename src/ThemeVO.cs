@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+public class ThemeVO 
+{
+	public string name;
+	public int colum;
+	public int row;
+	public List<LevelVO> level = new List<LevelVO>();
+}
