@@ -150,19 +150,11 @@ namespace UnityEngine
 	public struct Color
 	{
 		public float r, g, b, a;
-
-		public Color(float r, float g, float b, float a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
 	}
 
 	public class Material : Object
 	{
-		public Color color = new Color(1, 1, 1, 1);
+		public Color color = new Color { r = 1, g = 1, b = 1, a = 1 };
 
 		internal Material Copy() { return (Material)MemberwiseClone(); }
 	}
