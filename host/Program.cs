@@ -89,10 +89,12 @@ static class Program
 			Renderer renderer = go.renderer;
 			if (renderer != null && renderer.sharedMaterial.color.a < 1)
 				text += " alpha " + renderer.sharedMaterial.color.a.ToString("0.00");
-			Vector3 angles = go.transform.eulerAngles;
-			int[] turned = { Degrees(angles.x), Degrees(angles.y), Degrees(angles.z) };
-			if (go.transform.localRotation.eulerAngles.z + go.transform.localRotation.eulerAngles.y + go.transform.localRotation.eulerAngles.x != 0)
-				text += " turned " + string.Join(",", turned);
+			Vector3 local = go.transform.localRotation.eulerAngles;
+			if (local.x + local.y + local.z != 0)
+			{
+				Vector3 angles = go.transform.eulerAngles;
+				text += " turned " + Degrees(angles.x) + "," + Degrees(angles.y) + "," + Degrees(angles.z);
+			}
 			int depth = 0;
 			for (Transform parent = go.transform.parent; parent != null; parent = parent.parent)
 				depth++;

@@ -38,8 +38,9 @@ static class Scenes
 		bear.AddComponent<AudioSource>();
 		bear.AddComponent<EnemyScript>().goEffectHit = Prefab("Hit");
 		Clip(bear, "Dead", "OnAnimationDeadComplete", 1);
-		Solid("Attack", ContentLayer, "EnemyAttack").transform.SetParent(bear.transform);
-		bear.transform.FindChild("Attack").localPosition = new Vector3(0, 0, 1);
+		GameObject attack = Solid("Attack", ContentLayer, "EnemyAttack");
+		attack.transform.SetParent(bear.transform);
+		attack.transform.localPosition = new Vector3(0, 0, 1);
 		maker.enemys = new[] { bear };
 
 		maker.obstacles = new[] { Solid("Rock", WallLayer, "Obstacle") };

@@ -33,22 +33,26 @@ public class iTween : MonoBehaviour
 	public static void FadeTo(GameObject target, Hashtable args)
 	{
 		Renderer renderer = target.renderer;
-		float from = renderer == null ? 0 : renderer.material.color.a;
+		if (renderer == null)
+		{
+			Begin(target, args, f => { });
+			return;
+		}
+		Material material = renderer.material;
+		float from = material.color.a, to = Value(args, "a");
 		Begin(target, args, f =>
 		{
-			if (renderer == null)
-				return;
-			Color color = renderer.material.color;
-			color.a = from + (Value(args, "a") - from) * f;
-			renderer.material.color = color;
+			Color color = material.color;
+			color.a = from + (to - from) * f;
+			material.color = color;
 		});
 	}
 
 	public static void AudioTo(GameObject target, Hashtable args)
 	{
 		AudioSource source = (AudioSource)Keys(args)["audiosource"];
-		float from = source.volume;
-		Begin(target, args, f => source.volume = from + (Value(args, "volume") - from) * f);
+		float from = source.volume, to = Value(args, "volume");
+		Begin(target, args, f => source.volume = from + (to - from) * f);
 	}
 
 	static Hashtable Keys(Hashtable args)
