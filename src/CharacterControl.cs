@@ -144,7 +144,7 @@ public class CharacterControl : MonoBehaviour
 			ht.Add("time", 0.4f);
 			ht.Add("oncomplete", "OnMove");
 			ht.Add("onCompleteTarget", this.gameObject);
-			ht.Add("oncompleteparams", (Vector3)vec);
+			ht.Add("oncompleteparams", vec);
 			ht.Add("easetype", iTween.EaseType.easeInOutQuart);
 			iTween.RotateTo(characterStatue, ht);
 		}

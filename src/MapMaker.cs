@@ -47,8 +47,8 @@ public class MapMaker : MonoBehaviour
 		string[] arrMap = MapData.Theme[theme].level[level].arrayMap;
 		for(cellIndex = 0; cellIndex < countCell; cellIndex++) 
 		{
-			float x = (int) (cellIndex % col) + 0.5f;
-			float y = (int) (cellIndex / col) + 0.5f;
+			float x = cellIndex % col + 0.5f;
+			float y = cellIndex / col + 0.5f;
 			Vector3 tilePosition = new Vector3 (x, 0, -y);
 			GameObject newTile = Instantiate(tilePrefab, Vector3.zero, Quaternion.identity) as GameObject;
 		
