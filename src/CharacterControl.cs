@@ -51,7 +51,7 @@ public class CharacterControl : MonoBehaviour
 	private CharacterAnimator characterAnimator;
 	
 	public float durationMove = 1;
-	private float currentAngle = 180;
+	private float currentAngle = DOWN_ANGLE;
 
 	void Awake() 
 	{

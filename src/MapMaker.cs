@@ -106,10 +106,10 @@ public class MapMaker : MonoBehaviour
 		float directAngle = 0f;
 		switch(directPos) 
 		{
-			case UP: directAngle = 0f;break;
-			case DOWN: directAngle = 180f; break;
-			case LEFT: directAngle = -90f; break;
-			case RIGHT: directAngle = 90f; break;
+			case UP: directAngle = CharacterControl.UP_ANGLE;break;
+			case DOWN: directAngle = CharacterControl.DOWN_ANGLE; break;
+			case LEFT: directAngle = CharacterControl.LEFT_ANGLE; break;
+			case RIGHT: directAngle = CharacterControl.RIGHT_ANGLE; break;
 		}
 		
 		switch (type) 
