@@ -97,10 +97,10 @@ public class HUBManager : MonoBehaviour
 	public void OnShowCountDown(int second)
 	{
 		lbCountDown.text = "Ready";
-		StartCoroutine(onStarCount(second));
+		StartCoroutine(onStartCount(second));
 	}
 	
-	private IEnumerator onStarCount(int second)
+	private IEnumerator onStartCount(int second)
 	{
 		yield return new WaitForSeconds(1);
 		timeCounter.InitCount(second, ref lbCountDown, "OnCountDownComplete");
