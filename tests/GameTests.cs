@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static GameHost;
 
-public class JobTests
+public class GameTests
 {
 	static readonly string[] None = { };
 
